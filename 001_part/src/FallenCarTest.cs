@@ -40,6 +40,7 @@ public class FallenCarTest : MonoBehaviour
 
         if (FallenCurrentStillDuration > FallenMaximumStillDuration)
         {
+            gameOverDialog.SetActive(true);
         }
     }
 }

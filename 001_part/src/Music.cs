@@ -11,6 +11,7 @@ public class Music : MonoBehaviour {
 	public static void playButtonSound(GameObject btnClick){
 		bool mute = PlayerPrefsX.GetBool ("music");
 		if (!mute) {
+			btnClick.audio.Play();
 		}
 	}
 	public static void playSound(GameObject sound){

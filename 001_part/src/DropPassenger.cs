@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DropPassenger : MonoBehaviour
+{
+	public static bool startRunning;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class HurdleCrossCheck : MonoBehaviour
+{
+	public static int counter;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class HurldeCollision : MonoBehaviour
+{
+	public static int counter;
+}

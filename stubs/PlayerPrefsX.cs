@@ -1,0 +1,15 @@
+// Stand-in for the PlayerPrefsX helper script: a bool kept in PlayerPrefs as 1 or 0, false when unset.
+using UnityEngine;
+
+public class PlayerPrefsX
+{
+	public static bool GetBool (string name)
+	{
+		return PlayerPrefs.GetInt (name) == 1;
+	}
+
+	public static void SetBool (string name, bool value)
+	{
+		PlayerPrefs.SetInt (name, value ? 1 : 0);
+	}
+}
