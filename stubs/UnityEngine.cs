@@ -637,7 +637,7 @@ public static class Host
 	// A fresh start of the game: no objects, no saved prefs, time running.
 	public static void Reset ()
 	{
-		objects.Clear ();
+		objects.ToList ().ForEach (Remove);
 		destroyQueue.Clear ();
 		invokes.Clear ();
 		keysDown.Clear ();
@@ -661,6 +661,7 @@ public static class Host
 		if (scenes.TryGetValue (name, out build)) {
 			build ();
 		}
+		Awaken ();
 	}
 
 	// Finds inactive objects too, as the inspector would.
@@ -685,10 +686,7 @@ public static class Host
 	{
 		Time.deltaTime = step * Time.timeScale;
 		Time.time += Time.deltaTime;
-		foreach (MonoBehaviour behaviour in Behaviours (b => !b.awoken)) {
-			behaviour.awoken = true;
-			behaviour.Call ("Awake");
-		}
+		Awaken ();
 		foreach (MonoBehaviour behaviour in Behaviours (b => b.awoken && !b.started && b.enabled)) {
 			behaviour.started = true;
 			behaviour.Call ("Start");
@@ -720,6 +718,14 @@ public static class Host
 			string name = pendingLevel;
 			pendingLevel = null;
 			Load (name);
+		}
+	}
+
+	static void Awaken ()
+	{
+		foreach (MonoBehaviour behaviour in Behaviours (b => !b.awoken)) {
+			behaviour.awoken = true;
+			behaviour.Call ("Awake");
 		}
 	}
 
