@@ -122,6 +122,7 @@ public class GameplayTests : GameTest
 		game.pauseButtonClicked ();
 		Assert.Equal (0, Time.timeScale);
 		Assert.True (game.pauseDialog.activeSelf);
+		Assert.False (game.GearButton.gameObject.activeSelf || game.TimeBar.activeSelf || game.controlsArr [0].activeSelf);
 		Assert.Contains ("Ads: interstitial Pause", Host.log);
 		float left = game.totalTime;
 		Vector3 camera = game.transform.position;
@@ -131,6 +132,7 @@ public class GameplayTests : GameTest
 		Assert.Equal (camera, game.transform.position);
 		game.resumeButtonClicked ();
 		Assert.False (game.pauseDialog.activeSelf);
+		Assert.True (game.GearButton.gameObject.activeSelf && game.TimeBar.activeSelf && game.controlsArr [0].activeSelf);
 		Host.Run (0.1f);
 		Assert.True (game.totalTime < left);
 		game.restartButtonClicked ();

@@ -210,7 +210,7 @@ public class GameplayScript : MonoBehaviour
     }
     public void ShowPauseDialog()
     {
-        ShowControls();
+        HideControls();
         pauseDialog.SetActive(true);
     }
     public void HidePauseDialog()
